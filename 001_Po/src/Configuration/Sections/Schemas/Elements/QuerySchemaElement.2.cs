@@ -1,0 +1,22 @@
+using System.Configuration;
+
+namespace Po.Configuration.Sections.Schemas.Elements
+{
+    /// <summary>
+    /// Schema locations for the query message and its response.
+    /// </summary>
+    public class QuerySchemaElement : ConfigurationElement
+    {
+        [ConfigurationProperty("f_message")]
+        public string f_message
+        {
+            get { return this["f_message"] as string; }
+        }
+
+        [ConfigurationProperty("response")]
+        public string response
+        {
+            get { return this["response"] as string; }
+        }
+    }
+}
