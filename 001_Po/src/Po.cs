@@ -47,6 +47,10 @@ namespace Po
         private static string _schemas_authorization_soap_response = "http://secure2.plationline.ro/xml_validation/auth.soap.response.v5.xsd";
         private static string _schemas_query_f_message = "https://secure2.plationline.ro/xml_validation/f_message.query.v5.xsd";
         private static string _schemas_query_response = "https://secure2.plationline.ro/xml_validation/query.response.v5.xsd";
+        private static string _schemas_query_by_date_f_message = "";
+        private static string _schemas_query_by_date_response = "";
+        private static string _schemas_authorization_f_message_token = "";
+        private static string _schemas_authorization_response_token = "";
         private static string _schemas_refund_f_message = "https://secure2.plationline.ro/xml_validation/f_message.refund.v5.xsd";
         private static string _schemas_refund_response = "https://secure2.plationline.ro/xml_validation/refund.response.v5.xsd";
         private static string _schemas_settle_f_message = "https://secure2.plationline.ro/xml_validation/f_message.settle.v5.xsd";
@@ -207,6 +211,30 @@ namespace Po
             set { _schemas_query_response = value; }
         }
 
+        public static string schemas_query_by_date_f_message
+        {
+            get { return _schemas_query_by_date_f_message; }
+            set { _schemas_query_by_date_f_message = value; }
+        }
+
+        public static string schemas_query_by_date_response
+        {
+            get { return _schemas_query_by_date_response; }
+            set { _schemas_query_by_date_response = value; }
+        }
+
+        public static string schemas_authorization_f_message_token
+        {
+            get { return _schemas_authorization_f_message_token; }
+            set { _schemas_authorization_f_message_token = value; }
+        }
+
+        public static string schemas_authorization_response_token
+        {
+            get { return _schemas_authorization_response_token; }
+            set { _schemas_authorization_response_token = value; }
+        }
+
         public static string schemas_refund_f_message
         {
             get { return _schemas_refund_f_message; }
@@ -333,6 +361,14 @@ namespace Po
             if (PoSectionGroup.INSTANCE.Schemas.QuerySchema.response != "")
             {
                 schemas_query_response = PoSectionGroup.INSTANCE.Schemas.QuerySchema.response;
+            }
+            if (PoSectionGroup.INSTANCE.Schemas.QueryByDateSchema.f_message != "")
+            {
+                schemas_query_by_date_f_message = PoSectionGroup.INSTANCE.Schemas.QueryByDateSchema.f_message;
+            }
+            if (PoSectionGroup.INSTANCE.Schemas.QueryByDateSchema.response != "")
+            {
+                schemas_query_by_date_response = PoSectionGroup.INSTANCE.Schemas.QueryByDateSchema.response;
             }
             if (PoSectionGroup.INSTANCE.Schemas.RefundSchema.f_message != "")
             {

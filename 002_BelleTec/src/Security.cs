@@ -266,46 +266,38 @@ namespace BelleTec
         {
             try
             {
-                AesCryptoServiceProvider cryptoProvider = new AesCryptoServiceProvider();
-                cryptoProvider.KeySize = 256;
-                cryptoProvider.Padding = PaddingMode.PKCS7;
-                cryptoProvider.Mode = CipherMode.CBC;
 
-                byte[] keyBytes = Encoding.UTF8.GetBytes(AesKey);
-                var HashLength = keyBytes.Length;
-                ICryptoTransform transform = cryptoProvider.CreateEncryptor(keyBytes, Encoding.UTF8.GetBytes(Iv));
+                System.Security.Cryptography.AesCryptoServiceProvider crypt = new System.Security.Cryptography.AesCryptoServiceProvider();
+                crypt.KeySize = 256;
+                crypt.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
+                crypt.Mode = System.Security.Cryptography.CipherMode.CBC;
+                var iAesKey = Encoding.UTF8.GetBytes(AesKey);
+                System.Security.Cryptography.ICryptoTransform encryptor = crypt.CreateEncryptor(iAesKey, Encoding.UTF8.GetBytes(Iv));
 
-                using (MemoryStream ms = new MemoryStream())
+                using (var msEncrypt = new System.IO.MemoryStream())
                 {
-                    var DataToEncrypt = Encoding.UTF8.GetBytes(text);
-                    using (CryptoStream cs = new CryptoStream(ms, transform, CryptoStreamMode.Write))
+                    var iData = Encoding.UTF8.GetBytes(text);
+                    using (var csEncrypt = new System.Security.Cryptography.CryptoStream(msEncrypt, encryptor,
+                                        System.Security.Cryptography.CryptoStreamMode.Write))
                     {
-                        cs.Write(DataToEncrypt, 0, DataToEncrypt.Length);                        
+                        csEncrypt.Write(iData, 0, iData.Length);
                     }
-
-                    var encrypted_bytes = ms.ToArray();
+                    var btArray = msEncrypt.ToArray();
 
                     if (hex)
                     {
-                        var encrypted_string = Convert.ToBase64String(encrypted_bytes);
-                        var hexbytes = Encoding.UTF8.GetBytes(encrypted_string);
-                        var HexEncryptedText = BitConverter.ToString(hexbytes).Replace("-", "");
-                        Log("HexCryptedText: " + HexEncryptedText);
-                        return HexEncryptedText;
+                        var hexencoded = BitConverter.ToString(btArray).Replace("-", "");
+                        return hexencoded;
+
                     }
                     else
                     {
-                        var b64Result = Convert.ToBase64String(encrypted_bytes);
-                        Log("CryptedText: " + b64Result);
-                        return b64Result;
+                        string decrypted = System.Convert.ToBase64String(btArray);
+                        return decrypted;
                     }
                 }
             }
-            catch (Exception ex)
-            {
-                this.Log("EncryptAES Excepion: " + ex.Message);
-                throw ex;
-            }
+            catch (Exception ex) { throw ex; }
         }
 
         private string EncryptAES(string text, bool hex = true, bool phpInterop = true)
@@ -603,7 +595,7 @@ namespace BelleTec
                 {
                     using (CryptoStream cs = new CryptoStream(ms, transform, CryptoStreamMode.Read))
                     {
-                        bytesRead = cs.Read(buffer, 0, buffer.Length);
+                        bytesRead = cs.ReadAtLeast(buffer, buffer.Length, false);
                     }
                 }
 
@@ -645,7 +637,7 @@ namespace BelleTec
                     {
                         using (CryptoStream cs = new CryptoStream(ms, transform, CryptoStreamMode.Read))
                         {
-                            bytesRead = cs.Read(buffer, 0, buffer.Length);
+                            bytesRead = cs.ReadAtLeast(buffer, buffer.Length, false);
                         }
                     }
 
@@ -664,45 +656,38 @@ namespace BelleTec
         {
             try
             {
-                var Document = GetDecoded(dataToDecrypt, true);
-                byte[] decrypted;
-                using (var rsaObj = new RSACryptoServiceProvider())
+                var plainBytes = GetDecoded(dataToDecrypt, true);
+                byte[] bytes;
+                using (var cryptor = new System.Security.Cryptography.RSACryptoServiceProvider())
                 {
-                    rsaObj.ImportParameters(new RSAParameters());
-                    rsaObj.PersistKeyInCsp = false;
-                    rsaObj.FromXmlString(RsaKeyConverter.PemToXml(RsaPrivateKey));
-                    decrypted = rsaObj.Decrypt(Document, false);
+                    cryptor.PersistKeyInCsp = false;
+                    cryptor.FromXmlString(RsaKeyConverter.PemToXml(RsaPrivateKey));
+                    bytes = cryptor.Decrypt(plainBytes, false);
                 }
+                return Encoding.UTF8.GetString(bytes);
 
-                return Encoding.UTF8.GetString(decrypted);
             }
-            catch (CryptographicException ex)
+            catch (System.Security.Cryptography.CryptographicException ex)
             {
                 throw ex;
             }
+
         }
 
         private string DecryptRSA(string dataToDecrypt, string xmlkeyinfo, bool xml)
         {
             try
             {
-                byte[] DataToDecrypt = GetDecoded(dataToDecrypt, true);
-
-                byte[] decrypted_bytes;
-
+                byte[] encBytes = GetDecoded(dataToDecrypt, true);
+                Byte[] v2decBytes;
                 using (var RSA = new System.Security.Cryptography.RSACryptoServiceProvider())
                 {
-
-                    RSA.ImportParameters(new RSAParameters());
-
                     RSA.FromXmlString(xmlkeyinfo);
-
-                    decrypted_bytes = RSA.Decrypt(DataToDecrypt, false);
+                    v2decBytes = RSA.Decrypt(encBytes, false);
                 }
-
-                return Encoding.UTF8.GetString(decrypted_bytes);
+                return Encoding.UTF8.GetString(v2decBytes);
             }
-            catch (CryptographicException ex)
+            catch (System.Security.Cryptography.CryptographicException ex)
             {
                 throw ex;
             }
@@ -850,7 +835,7 @@ namespace BelleTec
             {
                 try
                 {
-                    string LogFilePath = logPath + "\\security_log_" + DateTime.Now.ToString("yyyy.MM.dd.HH.mm") + ".txt";
+                    string LogFilePath = Path.Combine(logPath, "security_log_" + DateTime.Now.ToString("yyyy.MM.dd.HH.mm") + ".txt");
 
                     if (!File.Exists(LogFilePath))
                     {

@@ -1,10 +1,11 @@
-/*
- * Base for elements whose single setting sits in a value attribute, read as a string.
- */
 using System.Configuration;
 
 namespace Po.Configuration.Abstract
 {
+    /// <summary>
+    /// Base for configuration elements that carry a single "value" attribute, read back as a
+    /// string.
+    /// </summary>
     public class ValueElementBase : ConfigurationElement
     {
         [ConfigurationProperty("value")]

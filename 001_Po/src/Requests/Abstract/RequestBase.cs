@@ -477,6 +477,8 @@ namespace Po.Requests.Abstract
 
         public string removeCdata(string s)
         {
+            s = s.Replace("<![CDATA[", "");
+            s = s.Replace("]]>", "");
             return s;
         }
     }

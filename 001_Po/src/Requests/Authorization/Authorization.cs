@@ -135,6 +135,7 @@ namespace Po.Requests.Authorization
 
         public Authorization() : base()
         {
+			f_login = Po.merchant_f_login;
 			this.ValidationF_MessageSchemaUrl = Po.schemas_authorization_f_message;
 			this.ValidationResponseSchemaUrl = Po.schemas_authorization_response;
 			this.ValidationResponseSchemaUrlAuth = Po.schemas_authorization_url_response;
@@ -145,7 +146,8 @@ namespace Po.Requests.Authorization
 			// rand(1, 1000) returns a value from 1 to 999 as text, because Random.Next excludes
 			// the upper bound.
 			f_sequence = rand(1, 1000);
-			f_timestamp = System.DateTime.Now.ToString("yyyy-MM-ddThh:mm:sszzz");
+			f_website = f_login;
+			f_timestamp = System.DateTime.Now.ToString("yyyy-MM-ddTHH:mm:sszzz");
 			f_recurring_frequency = null;
 			f_recurring_expiration_date = null;
 		}

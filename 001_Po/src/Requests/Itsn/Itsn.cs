@@ -23,11 +23,19 @@ namespace Po.Requests.Itsn
         public string f_order_number { get; set; }
         public string x_trans_id { get; set; }
 
+        /// <summary>
+        /// The timestamp is the local time with its UTC offset, e.g. 2020-01-31T14:05:09+02:00,
+        /// fixed when the object is built.
+        /// </summary>
         public Itsn() : base()
         {
-			this.ValidationResponseSchemaUrl = Po.schemas_itsn;
-			f_timestamp = System.DateTime.Now.ToString("yyyy-MM-ddThh:mm:sszzz");
-			XmlNodeName = "po_query";
+            f_login = Po.merchant_f_login;
+            ValidationResponseSchemaUrl = Po.schemas_itsn;
+            f_timestamp = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:sszzz");
+            XmlNodeName = "po_query";
+            // Set after f_login, so the website starts equal to the login.
+            f_website = f_login;
+
         }
 
         protected override XmlNodeBase Response(XmlNode f_relay_message)
@@ -103,24 +111,29 @@ namespace Po.Requests.Itsn
             return Response(XmlDoc.DocumentElement);
         }
 
+        /// <summary>
+        /// Builds the acknowledgement document: a UTF-8 standalone declaration followed by a
+        /// po_itsn_response root.
+        /// </summary>
         public XmlDocument ItsnResponse(string f_response_code, string x_trans_id)
         {
-            po_itsn_response po_itsn_response = new po_itsn_response();
-            po_itsn_response.f_response_code = f_response_code;
-            po_itsn_response.x_trans_id = x_trans_id;
-            // Overwrites the stamp already set by the po_itsn_response constructor, using the same
-            // format.
-            po_itsn_response.merchServerStamp = DateTime.Now.ToString("yyyy-MM-ddThh:mm:sszzz");
+            po_itsn_response itsn = new po_itsn_response();
+
+            itsn.f_response_code = f_response_code;
+            // Overwrites the stamp taken in the constructor, so it records the time this reply is
+            // built.
+            itsn.merchServerStamp = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:sszzz");
+            itsn.x_trans_id = x_trans_id;
+
+            XmlDocument xml = new XmlDocument();
+            XmlNode node = itsn.ToXml(itsn, xml);
+            // The declaration must be appended before the root element, because XmlDocument
+            // requires it to come first.
+            xml.AppendChild(xml.CreateXmlDeclaration("1.0", "UTF-8", "yes"));
+            xml.AppendChild(node);
 
 
-            // #2 - generare XmlDocument pentru raspuns
-            XmlDocument xml_doc = new XmlDocument();
-            XmlNode po_itsn_node = po_itsn_response.ToXml(po_itsn_response, xml_doc);
-
-            // The declaration is appended before the root element, so the document starts with it.
-            xml_doc.AppendChild(xml_doc.CreateXmlDeclaration("1.0", "UTF-8", "yes"));
-            xml_doc.AppendChild(po_itsn_node);
-            return xml_doc;
+            return xml;
         }
     }
 }

@@ -26,16 +26,27 @@ namespace Po.Requests.Query
 		[Range(1, 2)]
 		public long x_request_payment_token { get; set; }
 
-		public Query() : base()
-		{
-			this.ValidationF_MessageSchemaUrl = Po.schemas_query_f_message;
-			this.ValidationResponseSchemaUrl = Po.schemas_query_response;
-			f_timestamp = System.DateTime.Now.ToString("yyyy-MM-ddThh:mm:sszzz");
-			f_action = "0";
-			SoapAction = "query";
-			XmlNodeName = "po_query";
-			x_request_payment_token = 0;
-		}
+        /// <summary>
+        /// The schemas for the outgoing f_message and for the reply come from Po.
+        /// </summary>
+        public Query() : base()
+        {
+            f_login = Po.merchant_f_login;
+            ValidationF_MessageSchemaUrl = Po.schemas_query_f_message;
+            ValidationResponseSchemaUrl = Po.schemas_query_response;
+
+            // Local time with offset, fixed when the object is built; a reused instance keeps its
+            // first timestamp.
+            f_timestamp = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:sszzz");
+
+            // Action "0" marks a query; Refund uses "1".
+            f_action = "0";
+            SoapAction = "query";
+            XmlNodeName = "po_query";
+            x_request_payment_token = 0;
+            // Assigned last, so the website mirrors the configured login.
+            f_website = f_login;
+        }
 
 		protected override XmlNodeBase Response(XmlNode f_relay_message)
 		{

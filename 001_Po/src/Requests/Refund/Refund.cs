@@ -19,15 +19,25 @@ namespace Po.Requests.Refund
 		public string x_trans_id { get; set; }
 		public string f_amount { get; set; }
 
-		public Refund() : base()
-		{
-			this.ValidationF_MessageSchemaUrl = Po.schemas_refund_f_message;
-			this.ValidationResponseSchemaUrl = Po.schemas_refund_response;
-			f_timestamp = System.DateTime.Now.ToString("yyyy-MM-ddThh:mm:sszzz");
-			f_action = "1";
-			SoapAction = "refund";
-			XmlNodeName = "po_refund";
-		}
+        /// <summary>
+        /// Login, schemas and timestamp are set when the object is built; the timestamp stays fixed
+        /// while the instance is reused.
+        /// </summary>
+        public Refund() : base()
+        {
+            f_login = Po.merchant_f_login;
+            ValidationF_MessageSchemaUrl = Po.schemas_refund_f_message;
+            ValidationResponseSchemaUrl = Po.schemas_refund_response;
+            f_timestamp = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:sszzz");
+
+            // Action "1" marks a refund; Query uses "0".
+            f_action = "1";
+            SoapAction = "refund";
+            XmlNodeName = "po_refund";
+            // The website defaults to the login.
+            f_website = f_login;
+
+        }
 
 		protected override XmlNodeBase Response(XmlNode f_relay_message)
 		{

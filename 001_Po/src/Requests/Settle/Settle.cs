@@ -1,6 +1,7 @@
 using Po.Requests.Abstract;
 using Po.Requests.Settle.Objects;
 using System;
+using System.Xml;
 using static Po.Exceptions;
 
 namespace Po.Requests.Settle
@@ -36,6 +37,13 @@ namespace Po.Requests.Settle
             SoapAction = "settle";
             // Website defaults to the login; set it after construction if they differ.
             f_website = f_login;
+        }
+
+        protected override XmlNodeBase Response(XmlNode f_relay_message)
+        {
+            po_settle_response po_settle_response = new po_settle_response();
+            po_settle_response.FromXml(po_settle_response, f_relay_message);
+            return po_settle_response;
         }
 
     }

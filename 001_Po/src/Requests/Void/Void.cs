@@ -1,6 +1,7 @@
 using Po.Requests.Abstract;
 using Po.Requests.Void.Objects;
 using System;
+using System.Xml;
 using static Po.Exceptions;
 
 namespace Po.Requests.Void
@@ -33,6 +34,13 @@ namespace Po.Requests.Void
             XmlNodeName = "po_void";
             // Website copies the login here; assign it afterwards to use a different value.
             f_website = f_login;
+        }
+
+        protected override XmlNodeBase Response(XmlNode f_relay_message)
+        {
+            po_void_response po_void_response = new po_void_response();
+            po_void_response.FromXml(po_void_response, f_relay_message);
+            return po_void_response;
         }
     }
 }

@@ -1,22 +1,22 @@
+using Po.Requests.Abstract;
 using System.Collections.Generic;
 
 namespace Po.Requests.Authorization.Objects
 {
-    public class f_order_cart : Abstract.XmlNodeBase
+    /// <summary>
+    /// Cart node for an authorization. Item and coupon lists start empty rather than null, so
+    /// callers can add entries without first assigning a list.
+    /// </summary>
+    public class f_order_cart : XmlNodeBase
     {
         private List<item> _item = new List<item>();
-        private List<coupon> _coupon = new List<Objects.coupon>();
-        private shipping _shipping = new Objects.shipping();
-
-        /// <summary>
-        /// Toate produsele care se cumpara (cumparate sunt continut in cosul de cumparaturi)
-        /// </summary>
         public List<item> item
         {
             get { return _item; }
             set { _item = value; }
         }
 
+        private List<coupon> _coupon = new List<coupon>();
         public List<coupon> coupon
         {
             get { return _coupon; }
@@ -24,8 +24,9 @@ namespace Po.Requests.Authorization.Objects
         }
 
         /// <summary>
-        /// Informatii de posta
+        /// A shipping node is created up front; assigning null replaces it.
         /// </summary>
+        private shipping _shipping = new shipping();
         public shipping shipping
         {
             get { return _shipping; }

@@ -1,20 +1,22 @@
+using Po.Requests.Abstract;
+
 namespace Po.Requests.Authorization.Objects
 {
-    public class merchants_fields : Abstract.XmlNodeBase
+    /// <summary>
+    /// Merchant-defined pass-through data: query strings and SOAP tags, all as free text.
+    /// </summary>
+    public class merchants_fields : XmlNodeBase
     {
-        /// <summary>
-        /// Data care vrea sa fie transmisa in URL bank printr-un request GET ex ?id=1&amp;a=true
-        /// </summary>
-        public string GetQueryString { get; set; }
+        private string __GetQueryString;
+        private string __PostQueryString;
+        private string __SoapTags;
 
         /// <summary>
-        /// Data care vrea sa fie transmisa in URL bank printr-un request POST ex ?id=1&amp;a=true
+        /// Values are stored as given, without encoding.
         /// </summary>
-        public string PostQueryString { get; set; }
+        public string GetQueryString { get => __GetQueryString; set => __GetQueryString = value; }
+        public string PostQueryString { get => __PostQueryString; set => __PostQueryString = value; }
+        public string SoapTags { get => __SoapTags; set => __SoapTags = value; }
 
-        /// <summary>
-        /// Optional
-        /// </summary>
-        public string SoapTags { get; set; }
     }
 }

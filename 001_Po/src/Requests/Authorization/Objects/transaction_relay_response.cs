@@ -3,7 +3,7 @@ namespace Po.Requests.Authorization.Objects
     /// <summary>
     /// date legate de relay returl
     /// </summary>
-    public class transaction_relay_response : Abstract.XmlNodeBase
+    public partial class transaction_relay_response : Abstract.XmlNodeBase
     {
         /// <summary>
         /// URL-ul de returl

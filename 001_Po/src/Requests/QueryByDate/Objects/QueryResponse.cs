@@ -42,12 +42,12 @@ namespace Po.Requests.QueryByDate.Objects
         /// These types are written with their full Authorization namespace because this file's
         /// using list does not import it; the short names would not resolve.
         /// </summary>
-        private Po.Requests.Authorization.Objects.customer_info _customer_info = new Po.Requests.Authorization.Objects.customer_info();
-        private Po.Requests.Authorization.Objects.f_order_cart _f_order_cart = new Po.Requests.Authorization.Objects.f_order_cart();
-        private Po.Requests.Authorization.Objects.merchants_fields _merchants_fields = new Po.Requests.Authorization.Objects.merchants_fields();
-        private Po.Requests.Authorization.Objects.transaction_relay_response _transaction_relay_response = new Po.Requests.Authorization.Objects.transaction_relay_response();
+        private global::Po.Requests.Authorization.Objects.customer_info _customer_info = new global::Po.Requests.Authorization.Objects.customer_info();
+        private global::Po.Requests.Authorization.Objects.f_order_cart _f_order_cart = new global::Po.Requests.Authorization.Objects.f_order_cart();
+        private global::Po.Requests.Authorization.Objects.merchants_fields _merchants_fields = new global::Po.Requests.Authorization.Objects.merchants_fields();
+        private global::Po.Requests.Authorization.Objects.transaction_relay_response _transaction_relay_response = new global::Po.Requests.Authorization.Objects.transaction_relay_response();
 
-        public Po.Requests.Authorization.Objects.customer_info customer_info
+        public global::Po.Requests.Authorization.Objects.customer_info customer_info
         {
             get
             {
@@ -71,7 +71,7 @@ namespace Po.Requests.QueryByDate.Objects
         public string f_language { get; set; }
         public string f_login { get; set; }
 
-        public Po.Requests.Authorization.Objects.f_order_cart f_order_cart
+        public global::Po.Requests.Authorization.Objects.f_order_cart f_order_cart
         {
             get
             {
@@ -92,7 +92,7 @@ namespace Po.Requests.QueryByDate.Objects
         public string f_timestamp { get; set; }
         public string f_website { get; set; }
 
-        public Po.Requests.Authorization.Objects.merchants_fields merchants_fields
+        public global::Po.Requests.Authorization.Objects.merchants_fields merchants_fields
         {
             get
             {
@@ -104,7 +104,7 @@ namespace Po.Requests.QueryByDate.Objects
             }
         }
 
-        public Po.Requests.Authorization.Objects.transaction_relay_response transaction_relay_response
+        public global::Po.Requests.Authorization.Objects.transaction_relay_response transaction_relay_response
         {
             get
             {

@@ -1,0 +1,6 @@
+namespace Po
+{
+    public static class Exceptions
+    {
+    }
+}

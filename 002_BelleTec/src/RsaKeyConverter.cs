@@ -1,0 +1,36 @@
+using System;
+using System.Security.Cryptography;
+
+namespace BelleTec
+{
+    /// <summary>
+    /// Turns a PEM RSA key, public or private, into the XML key string that FromXmlString takes.
+    /// </summary>
+    public static class RsaKeyConverter
+    {
+        public static string PemToXml(string pem)
+        {
+            using (var rsa = RSA.Create())
+            {
+                rsa.ImportFromPem(pem);
+                return rsa.ToXmlString(pem.Contains("PRIVATE KEY"));
+            }
+        }
+    }
+
+    public static class RsaExtensions
+    {
+        public static void FromXmlString(this RSA rsa, string xml)
+        {
+            rsa.FromXmlString(xml);
+        }
+    }
+
+    public static class ByteArrayExtensions
+    {
+        public static string ToBase64(this byte[] bytes)
+        {
+            return Convert.ToBase64String(bytes);
+        }
+    }
+}
