@@ -16,12 +16,19 @@ namespace Po.Requests.Itsn
 {
     public class Itsn : RequestBase
     {
-        public string f_login { get; set; }
-        public string f_website { get; set; }
-        public string f_action { get; set; }
-        public string f_timestamp { get; set; }
-        public string f_order_number { get; set; }
-        public string x_trans_id { get; set; }
+        private string _f_login;
+        private string _f_website;
+        private string _f_action;
+        private string _f_timestamp;
+        private string _f_order_number;
+        private string _x_trans_id;
+
+        public string f_login { get => _f_login; set => _f_login = value; }
+        public string f_website { get => _f_website; set => _f_website = value; }
+        public string f_action { get => _f_action; set => _f_action = value; }
+        public string f_timestamp { get => _f_timestamp; set => _f_timestamp = value; }
+        public string f_order_number { get => _f_order_number; set => _f_order_number = value; }
+        public string x_trans_id { get => _x_trans_id; set => _x_trans_id = value; }
 
         /// <summary>
         /// The timestamp is the local time with its UTC offset, e.g. 2020-01-31T14:05:09+02:00,

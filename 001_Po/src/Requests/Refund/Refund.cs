@@ -11,13 +11,21 @@ namespace Po.Requests.Refund
 {
 	public class Refund : RequestBase
 	{
-		public string f_login { get; set; }
-		public string f_website { get; set; }
-		public string f_action { get; set; }
-		public string f_timestamp { get; set; }
-		public string f_order_number { get; set; }
-		public string x_trans_id { get; set; }
-		public string f_amount { get; set; }
+        private string _f_login;
+        private string _f_website;
+        private string _f_action;
+        private string _f_timestamp;
+        private string _f_order_number;
+        private string _x_trans_id;
+        private string _f_amount;
+
+        public string f_login { get => _f_login; set => _f_login = value; }
+        public string f_website { get => _f_website; set => _f_website = value; }
+        public string f_action { get => _f_action; set => _f_action = value; }
+        public string f_timestamp { get => _f_timestamp; set => _f_timestamp = value; }
+        public string f_order_number { get => _f_order_number; set => _f_order_number = value; }
+        public string x_trans_id { get => _x_trans_id; set => _x_trans_id = value; }
+        public string f_amount { get => _f_amount; set => _f_amount = value; }
 
         /// <summary>
         /// Login, schemas and timestamp are set when the object is built; the timestamp stays fixed
