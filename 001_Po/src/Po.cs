@@ -62,42 +62,42 @@ namespace Po
         /// <summary>
         /// Each Po instance gets its own request objects, while the settings they share are static.
         /// </summary>
-        private Authorization _Authorization = new Authorization();
+        private Authorization _Authorization;
         public Authorization Authorization
         {
             get { return _Authorization; }
             set { _Authorization = value; }
         }
 
-        private Settle _Settle = new Settle();
+        private Settle _Settle;
         public Settle Settle
         {
             get { return _Settle; }
             set { _Settle = value; }
         }
 
-        private Refund _Refund = new Refund();
+        private Refund _Refund;
         public Refund Refund
         {
             get { return _Refund; }
             set { _Refund = value; }
         }
 
-        private Void _Void = new Void();
+        private Void _Void;
         public Void Void
         {
             get { return _Void; }
             set { _Void = value; }
         }
 
-        private Query _Query = new Query();
+        private Query _Query;
         public Query Query
         {
             get { return _Query; }
             set { _Query = value; }
         }
 
-        private Itsn _Itsn = new Itsn();
+        private Itsn _Itsn;
 
         public Itsn Itsn
         {
@@ -399,6 +399,14 @@ namespace Po
                 schemas_itsn = PoSectionGroup.INSTANCE.Schemas.ItsnSchema.itsn;
             }
             // -- SCHEMAS
+
+            // The request objects read the static settings when they are made: make them now.
+            _Authorization = new Authorization();
+            _Settle = new Settle();
+            _Refund = new Refund();
+            _Void = new Void();
+            _Query = new Query();
+            _Itsn = new Itsn();
         }
     }
 }

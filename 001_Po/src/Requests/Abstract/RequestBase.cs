@@ -36,7 +36,7 @@ namespace Po.Requests.Abstract
         /// <summary>
         /// ID-ul magazin
         /// </summary>
-        public string merchant_f_login = "";
+        public string merchant_f_login = Po.merchant_f_login;
 
         /// <summary>
         /// ID-ul site-ului în contul de plăți
@@ -46,30 +46,30 @@ namespace Po.Requests.Abstract
         /// <summary>
         /// Cheia publică pentru criptarea cheii AES.
         /// </summary>
-        public string merchant_publicKey = "";
+        public string merchant_publicKey = Po.merchant_publicKey;
         /// <summary>
         /// Cheia privată pentru decriptarea cheii AES din răspuns.
         /// </summary>
-        public string merchant_privateKey = "";
+        public string merchant_privateKey = Po.merchant_privateKey;
 
         /// <summary>
         /// Vectorul de inițializare pentru criptarea datelor tranzacției
         /// </summary>
-        public string merchant_ivAuth = "";
+        public string merchant_ivAuth = Po.merchant_ivAuth;
 
         /// <summary>
         /// Vectorul de inițializare pentru decriptarea răspunsului
         /// </summary>
-        public string merchant_ivItsn = "";
+        public string merchant_ivItsn = Po.merchant_ivItsn;
 
 
         /// <summary>
         /// Informații legate de relay response
         /// </summary>
-        public string merchant_relay_response_f_relay_method = "";
-        public string merchant_relay_response_f_relay_response_url = "";
-        public string merchant_relay_response_f_post_declined = "";
-        public string merchant_relay_response_f_relay_handshake = "";
+        public string merchant_relay_response_f_relay_method = Po.merchant_relay_response_f_relay_method;
+        public string merchant_relay_response_f_relay_response_url = Po.merchant_relay_response_f_relay_response_url;
+        public string merchant_relay_response_f_post_declined = Po.merchant_relay_response_f_post_declined;
+        public string merchant_relay_response_f_relay_handshake = Po.merchant_relay_response_f_relay_handshake;
         public string log_path = "";
         public string log_action = "";
         public DateTime log_stamp = DateTime.Now;
@@ -305,7 +305,7 @@ namespace Po.Requests.Abstract
             XmlNode po_response = Request();
             if (typeof(T) == typeof(XmlNode))
             {
-                return (T)Convert.ChangeType(po_response, typeof(XmlNode));
+                return (T)(object)po_response;
             }
             if (typeof(T).BaseType == typeof(XmlNodeBase))
             {
@@ -457,7 +457,7 @@ namespace Po.Requests.Abstract
             {
                 try
                 {
-                    string file = log_path + "\\" + log_action + "_po_log_" + log_stamp.ToString("yyyy.MM.dd.HH.mm.ss.fff") + ".txt";
+                    string file = Path.Combine(log_path, log_action + "_po_log_" + log_stamp.ToString("yyyy.MM.dd.HH.mm.ss.fff") + ".txt");
                     if (!System.IO.File.Exists(file))
                     {
                         System.IO.File.AppendAllText(file, log_action.ToUpper() + " LOG" + Environment.NewLine);

@@ -110,7 +110,7 @@ namespace Po.Requests.AuthorizationToken
             XmlNodeName = "po_payment_sale_by_token";
             SoapAction = "sale-by-token";
             f_action = 25;
-            f_timestamp = DateTime.Now.ToString("yyyy-MM-ddThh:mm:sszzz");
+            f_timestamp = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:sszzz");
             f_currency = "RON";
             f_language = "ro";
             f_test_request = 1;

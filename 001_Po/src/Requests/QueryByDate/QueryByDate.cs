@@ -24,7 +24,7 @@ namespace Po.Requests.QueryByDate
         {
 			this.ValidationF_MessageSchemaUrl = Po.schemas_query_by_date_f_message;
 			this.ValidationResponseSchemaUrl = Po.schemas_query_by_date_response;
-            f_timestamp = System.DateTime.Now.ToString("yyyy-MM-ddThh:mm:sszzz");
+            f_timestamp = System.DateTime.Now.ToString("yyyy-MM-ddTHH:mm:sszzz");
             f_action = "0";
             SoapAction = "query-by-date";
             XmlNodeName = "po_query";
