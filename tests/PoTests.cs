@@ -217,6 +217,31 @@ namespace Tests
         }
 
         [Fact]
+        public void RequestsStampTheCurrentTimeOnA24HourClock()
+        {
+            var po = new Po.Po();
+            var stamps = new[] { po.Authorization.f_timestamp, po.Query.f_timestamp, po.Refund.f_timestamp, po.Settle.f_timestamp, po.Void.f_timestamp,
+                po.Itsn.f_timestamp, new QueryByDate().f_timestamp, new AuthorizationToken().f_timestamp, new po_itsn_response().merchServerStamp };
+            Assert.All(stamps, stamp => Assert.InRange((DateTimeOffset.Now - DateTimeOffset.Parse(stamp)).TotalMinutes, -1, 1));
+        }
+
+        [Fact]
+        public void PublicHelpersHashStripAndConvert()
+        {
+            var query = new Po.Po().Query;
+            Assert.Equal("900150983cd24fb0d6963f7d28e17f72", query.GetMd5Hash("abc"));
+            Assert.Equal("<a>x</a>", query.removeCdata("<a><![CDATA[x]]></a>"));
+
+            var error = new Po.Requests.po_error { Error = "a < b & c" };
+            var node = error.ToXml(error, new XmlDocument());
+            Assert.Equal("<po_error><Error>a &lt; b &amp; c</Error></po_error>", node.OuterXml);
+            var copy = new Po.Requests.po_error();
+            copy.FromXml(copy, node);
+            Assert.Equal(error.Error, copy.Error);
+            Assert.Equal(error.Error, ((Po.Requests.po_error)copy.FromXml(node)).Error);
+        }
+
+        [Fact]
         public void MissingSettingsGiveAnErrorAndAnEmptyResult()
         {
             var po = new Po.Po();
