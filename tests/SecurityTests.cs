@@ -68,7 +68,8 @@ namespace Tests
         [InlineData("md5", "", "c855774e9a57be8d22092327ee5037e7")]
         public void HashesGiveKnownDigests(string algorithm, string key, string digest)
         {
-            var security = new Security { Algorithm = algorithm, HexEncode = true, HmacSha512Key = key, HmacSha256Key = key };
+            var security = new Security { Algorithm = algorithm, HexEncode = true, HmacSha512Key = key };
+            ((ISecurity)security).HmacSha256Key = key; // as a COM client sets it
             Assert.Equal(digest, security.Encrypt(Text));
         }
 
@@ -78,6 +79,15 @@ namespace Tests
             var security = new Security { Algorithm = "des" };
             Assert.Equal("", security.Encrypt(Text));
             Assert.Equal("", security.Decrypt("00"));
+        }
+
+        [Fact]
+        public void FailuresThrowInsteadOfReturningText()
+        {
+            var aes = new Security { Algorithm = "aes-256", AesKey = "short", Iv = "fedcba9876543210" };
+            Assert.ThrowsAny<ArgumentException>(() => aes.Encrypt(Text));
+            var rsa = new Security { Algorithm = "rsa", RsaPublicKey = "not a key" };
+            Assert.ThrowsAny<ArgumentException>(() => rsa.Encrypt(Text));
         }
 
         [Fact]

@@ -41,6 +41,8 @@ namespace BelleTec
         bool IsXmlRsaKeyInfo { get; set; }
         [DispId(14)]
         string HmacSha512Key { get; set; }
+        [DispId(15)]
+        string HmacSha256Key { get; set; }
 
     }
 
@@ -129,7 +131,7 @@ namespace BelleTec
         public string Algorithm
         {
             get { if (_algorithm == string.Empty) return default_algoritm; else return _algorithm; }
-            set { _algorithm = value; }
+            set { _algorithm = value?.ToLower(); }
         }
 
         [ComVisible(true)]
@@ -203,7 +205,7 @@ namespace BelleTec
             }
             catch (Exception ex)
             {
-                return ex.Message;
+                throw ex;
             }
         }
 
@@ -235,7 +237,7 @@ namespace BelleTec
             }
             catch (Exception ex)
             {
-                return ex.Message;
+                throw ex;
             }
         }
 
@@ -267,12 +269,12 @@ namespace BelleTec
             try
             {
 
-                System.Security.Cryptography.AesCryptoServiceProvider crypt = new System.Security.Cryptography.AesCryptoServiceProvider();
+                using System.Security.Cryptography.AesCryptoServiceProvider crypt = new System.Security.Cryptography.AesCryptoServiceProvider();
                 crypt.KeySize = 256;
                 crypt.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
                 crypt.Mode = System.Security.Cryptography.CipherMode.CBC;
                 var iAesKey = Encoding.UTF8.GetBytes(AesKey);
-                System.Security.Cryptography.ICryptoTransform encryptor = crypt.CreateEncryptor(iAesKey, Encoding.UTF8.GetBytes(Iv));
+                using System.Security.Cryptography.ICryptoTransform encryptor = crypt.CreateEncryptor(iAesKey, Encoding.UTF8.GetBytes(Iv));
 
                 using (var msEncrypt = new System.IO.MemoryStream())
                 {
@@ -369,6 +371,7 @@ namespace BelleTec
                     catch (Exception e)
                     {
                         Log("RsaKey XML Exception: " + e.Message);
+                        throw;
                     }
 
                     encrypted = rsaObj.Encrypt(Encoding.UTF8.GetBytes(data), false);
@@ -574,7 +577,7 @@ namespace BelleTec
             try
             {
                 var Document = GetDecoded(text);
-                AesCryptoServiceProvider cryptoProvider = new AesCryptoServiceProvider();
+                using AesCryptoServiceProvider cryptoProvider = new AesCryptoServiceProvider();
                 cryptoProvider.BlockSize = 128;
                 cryptoProvider.KeySize = 256;
                 cryptoProvider.Padding = PaddingMode.PKCS7;
@@ -584,7 +587,7 @@ namespace BelleTec
                 cryptoProvider.Key = keyBytes;
                 cryptoProvider.IV = Encoding.UTF8.GetBytes(Iv);
 
-                ICryptoTransform transform = cryptoProvider.CreateDecryptor(cryptoProvider.Key, cryptoProvider.IV);
+                using ICryptoTransform transform = cryptoProvider.CreateDecryptor(cryptoProvider.Key, cryptoProvider.IV);
 
                 byte[] DecryptedData = Convert.FromBase64String(Document);
                 byte[] buffer = new byte[Document.Length];
