@@ -1,3 +1,4 @@
+using System.ComponentModel.DataAnnotations;
 using System.Xml;
 using Gateway;
 using Po.Requests.Authorization.Objects;
@@ -107,7 +108,7 @@ namespace Tests
             po.Authorization.customer_info.contact.f_email = "shopper@example.com";
             po.Authorization.customer_info.contact.f_first_name = "Ana";
             po.Authorization.f_order_cart.item.Add(new item { prodid = "1", name = "Book", qty = "1", itemprice = "60.00", vat = "0" });
-            po.Authorization.f_order_cart.item.Add(new item { prodid = "2", name = "Pen", qty = "2", itemprice = "20.00", vat = "0" });
+            po.Authorization.f_order_cart.item.Add(new item { prodid = "2", name = "Pen", description = null, qty = "2", itemprice = "20.00", vat = "0" });
             po.Authorization.f_order_cart.shipping.name = "Courier";
             var response = Authorize(po, NewOrder(), "100.00");
             Assert.False(po.Authorization.HasError, po.Authorization.GetError().Error);
@@ -142,6 +143,8 @@ namespace Tests
             Assert.Equal(order, response.order.f_order_number);
             Assert.Equal((paid.x_trans_id, "42.50", "2"), (response.order.tranzaction.x_trans_id, response.order.tranzaction.f_amount, response.order.tranzaction.status_fin1.code));
             Assert.NotEmpty(response.po_payment_token.token);
+            Assert.True(Validator.TryValidateProperty(po.Query.f_login, new ValidationContext(po.Query) { MemberName = "f_login" }, null));
+            Assert.True(Validator.TryValidateObject(po.Query, new ValidationContext(po.Query), null));
         }
 
         [Fact]
@@ -188,6 +191,8 @@ namespace Tests
             var response = sale.Request<po_auth_by_token_response>();
             Assert.False(sale.HasError, sale.GetError().Error);
             Assert.Equal(("2", "25"), (response.x_response_code, response.f_action));
+            Assert.True(Validator.TryValidateProperty(sale.f_amount, new ValidationContext(sale) { MemberName = "f_amount" }, null));
+            Assert.True(Validator.TryValidateProperty(response.f_amount, new ValidationContext(response) { MemberName = "f_amount" }, null));
 
             var relay = new XmlDocument();
             relay.LoadXml(Get(server.BaseUrl + "pay/" + response.x_trans_id));
@@ -239,6 +244,11 @@ namespace Tests
             copy.FromXml(copy, node);
             Assert.Equal(error.Error, copy.Error);
             Assert.Equal(error.Error, ((Po.Requests.po_error)copy.FromXml(node)).Error);
+
+            var promoted = new po_auth_response { promotionid = 7 };
+            var loaded = new po_auth_response();
+            loaded.FromXml(loaded, promoted.ToXml(promoted, new XmlDocument()));
+            Assert.Equal(7, loaded.promotionid);
         }
 
         [Fact]
@@ -256,6 +266,11 @@ namespace Tests
             Authorize(po, NewOrder(), "1.00");
             Assert.True(po.Authorization.HasError);
             Assert.Contains("f_relay_response_url", po.Authorization.GetError().Error);
+
+            po = new Po.Po();
+            po.Authorization.merchant_publicKey = "not a key";
+            Authorize(po, NewOrder(), "1.00");
+            Assert.True(po.Authorization.HasError);
         }
 
         [Fact]

@@ -179,12 +179,12 @@ namespace Po.Requests.Abstract
                         {
                             try
                             {
-                                // InnerText is assigned as a string without conversion, so only
-                                // string-typed properties load; for any other type SetValue
+                                // InnerText is converted to the property's type, reading what
+                                // ToString wrote in the current culture; a failed conversion
                                 // throws, and only its message is rethrown, prefixed with the
                                 // property name, for example Amount: followed by the original
                                 // text.
-                                property.SetValue(instance, n.InnerText, null);
+                                property.SetValue(instance, Convert.ChangeType(n.InnerText, Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType), null);
                             }
                             catch (Exception ex)
                             {

@@ -63,7 +63,7 @@ namespace Po.Requests.AuthorizationToken
         /// Amount - Valoarea tranzactiei
         /// </summary>
         [Required]
-        [RegularExpression(@"/d+(/./d{1,2})?")]
+        [RegularExpression(@"\d+(\.\d{1,2})?")]
         public string f_amount { get; set; }
 
         /// <summary>

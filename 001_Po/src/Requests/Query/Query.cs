@@ -14,7 +14,7 @@ namespace Po.Requests.Query
 {
 	public class Query : RequestBase, IValidatableObject
 	{
-		[Range(1, 2)]
+		[Required]
 		public string f_login { get; set; }
 
 		public string f_website { get; set; }
@@ -55,7 +55,7 @@ namespace Po.Requests.Query
 
 		public IEnumerable<ValidationResult> Validate(ValidationContext validationContext)
 		{
-			throw new NotImplementedException();
+			yield break;
 		}
 	}
 }

@@ -22,7 +22,7 @@ namespace Po.Requests.Authorization.Objects
         public string name
         {
             get { return _name; }
-            set { _name = value.Substring(0, Math.Min(249, value.Length)); }
+            set { _name = value?.Substring(0, Math.Min(249, value.Length)); }
         }
 
         /// <summary>
@@ -31,7 +31,7 @@ namespace Po.Requests.Authorization.Objects
         public string description
         {
             get { return _description; }
-            set { _description = value.Substring(0, Math.Min(249, value.Length)); }
+            set { _description = value?.Substring(0, Math.Min(249, value.Length)); }
         }
 
         /// <summary>

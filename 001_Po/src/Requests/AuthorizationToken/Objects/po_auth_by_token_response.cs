@@ -54,7 +54,7 @@ namespace Po.Requests.AuthorizationToken.Objects
         /// Amount - Valoarea tranzactiei
         /// </summary>
         [Required]
-        [RegularExpression(@"/d+(/./d{1,2})?")]
+        [RegularExpression(@"\d+(\.\d{1,2})?")]
         public string f_amount { get; set; }
 
         /// <summary>
