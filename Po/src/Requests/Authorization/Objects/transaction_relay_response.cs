@@ -1,21 +1,23 @@
+using Po.Requests.Abstract;
+
 namespace Po.Requests.Authorization.Objects
 {
     /// <summary>
-    /// date legate de relay returl
+    /// Relay settings for an authorization.
     /// </summary>
-    public partial class transaction_relay_response : Abstract.XmlNodeBase
+    public partial class transaction_relay_response : XmlNodeBase
     {
         /// <summary>
-        /// URL-ul de returl
+        /// Every field is taken from the merchant values on Po when the object is built; a later
+        /// change on Po does not update instances that already exist.
         /// </summary>
-        public string f_relay_response_url { get; set; }
+        public transaction_relay_response()
+        {
+            this.f_relay_response_url = Po.merchant_relay_response_f_relay_response_url;
+            this.f_relay_method = Po.merchant_relay_response_f_relay_method;
+            this.f_post_declined = Po.merchant_relay_response_f_post_declined;
+            this.f_relay_handshake = Po.merchant_relay_response_f_relay_handshake;
+        }
 
-        /// <summary>
-        /// "post" | "get"
-        /// </summary>
-        public string f_relay_method { get; set; }
-
-        public string f_post_declined { get; set; }
-        public string f_relay_handshake { get; set; }
     }
 }
