@@ -6,11 +6,11 @@ namespace Po.Requests.Authorization.Objects
     public class po_auth_url_response : Abstract.XmlNodeBase
     {
         private string _po_error_code = "";
-        private string _po_error_reaseon = "";
+        private string _po_error_reason = "";
         private string _po_redirect_url = "";
 
         public string po_error_code { get { return _po_error_code; } set { _po_error_code = value; } }
-        public string po_error_reason { get { return _po_error_reaseon; } set { _po_error_reaseon = value; } }
+        public string po_error_reason { get { return _po_error_reason; } set { _po_error_reason = value; } }
         public string po_redirect_url { get { return _po_redirect_url; } set { _po_redirect_url = value; } }
         public string x_trans_id { get; set; }
     }

@@ -24,20 +24,17 @@ namespace Po.Requests.Refund.Objects
             }
         }
 
-        /// <summary>
-        /// Backs po_error_reason, under a differently spelled field name.
-        /// </summary>
-        private string _po_error_reaseon = "";
+        private string _po_error_reason = "";
 
         public string po_error_reason
         {
             get
             {
-                return _po_error_reaseon;
+                return _po_error_reason;
             }
             set
             {
-                _po_error_reaseon = value;
+                _po_error_reason = value;
             }
         }
 

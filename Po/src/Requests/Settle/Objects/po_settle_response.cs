@@ -24,19 +24,16 @@ namespace Po.Requests.Settle.Objects
             }
         }
 
-        /// <summary>
-        /// Backs po_error_reason below, under a differently spelled field name.
-        /// </summary>
-        private string _po_error_reaseon = "";
+        private string _po_error_reason = "";
         public string po_error_reason
         {
             get
             {
-                return _po_error_reaseon;
+                return _po_error_reason;
             }
             set
             {
-                _po_error_reaseon = value;
+                _po_error_reason = value;
             }
         }
 

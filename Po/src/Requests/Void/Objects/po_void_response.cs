@@ -11,11 +11,11 @@ namespace Po.Requests.Void.Objects
     {
         #region Properties
         private string _po_error_code = "";
-        private string _po_error_reaseon = "";
+        private string _po_error_reason = "";
         private string _x_response_code = "";
         private string _x_trans_id = "";
         public string po_error_code { get => _po_error_code; set => _po_error_code = value; }
-        public string po_error_reason { get => _po_error_reaseon; set => _po_error_reaseon = value; }
+        public string po_error_reason { get => _po_error_reason; set => _po_error_reason = value; }
         public string x_response_code { get => _x_response_code; set => _x_response_code = value; }
         public string x_trans_id { get => _x_trans_id; set => _x_trans_id = value; }
         #endregion
