@@ -2,7 +2,6 @@ using Po.Requests.Abstract;
 using Po.Requests.Void.Objects;
 using System;
 using System.Xml;
-using static Po.Exceptions;
 
 namespace Po.Requests.Void
 {

@@ -1,6 +1,0 @@
-namespace Po
-{
-    public static class Exceptions
-    {
-    }
-}
