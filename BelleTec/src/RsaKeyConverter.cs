@@ -1,4 +1,3 @@
-using System;
 using System.Security.Cryptography;
 
 namespace BelleTec
@@ -15,22 +14,6 @@ namespace BelleTec
                 rsa.ImportFromPem(pem);
                 return rsa.ToXmlString(pem.Contains("PRIVATE KEY"));
             }
-        }
-    }
-
-    public static class RsaExtensions
-    {
-        public static void FromXmlString(this RSA rsa, string xml)
-        {
-            rsa.FromXmlString(xml);
-        }
-    }
-
-    public static class ByteArrayExtensions
-    {
-        public static string ToBase64(this byte[] bytes)
-        {
-            return Convert.ToBase64String(bytes);
         }
     }
 }

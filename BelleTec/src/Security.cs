@@ -61,7 +61,7 @@ namespace BelleTec
                 var csp = new RNGCryptoServiceProvider();
 
                 csp.GetBytes(buffer);
-                return buffer.ToBase64();
+                return Convert.ToBase64String(buffer);
             }
         }
         
@@ -365,7 +365,6 @@ namespace BelleTec
                         var xmlString = RsaKeyConverter.PemToXml(RsaPublicKey);
                         Log("xmlString: " + xmlString);
                         rsaObj.FromXmlString(xmlString);
-                        RsaExtensions.FromXmlString(rsaObj, xmlString);
                         Log("RsaKey XML: " + xmlString);
                     }
                     catch (Exception e)
