@@ -27,8 +27,7 @@ namespace Po.Configuration.Sections.Merchant
             {
                 // The as-cast yields null rather than throwing if the stored object is not an
                 // F_LoginElement; the same pattern repeats for the properties below.
-                object o = this["f_login"];
-                return o as F_LoginElement;
+                return this["f_login"] as F_LoginElement;
             }
         }
 
@@ -37,8 +36,7 @@ namespace Po.Configuration.Sections.Merchant
         {
             get
             {
-                object o = this["publicKey"];
-                return o as PublicKeyElement;
+                return this["publicKey"] as PublicKeyElement;
             }
         }
 
@@ -47,8 +45,7 @@ namespace Po.Configuration.Sections.Merchant
         {
             get
             {
-                object o = this["privateKey"];
-                return o as PrivateKeyElement;
+                return this["privateKey"] as PrivateKeyElement;
             }
         }
 
@@ -57,8 +54,7 @@ namespace Po.Configuration.Sections.Merchant
         {
             get
             {
-                object o = this["ivAuth"];
-                return o as IvAuthElement;
+                return this["ivAuth"] as IvAuthElement;
             }
         }
 
@@ -67,8 +63,7 @@ namespace Po.Configuration.Sections.Merchant
         {
             get
             {
-                object o = this["ivItsn"];
-                return o as IvItsnElement;
+                return this["ivItsn"] as IvItsnElement;
             }
         }
 
