@@ -575,7 +575,7 @@ namespace BelleTec
         {
             try
             {
-                var Document = GetDecoded(text);
+                var EncryptedBase64 = GetDecoded(text);
                 using AesCryptoServiceProvider cryptoProvider = new AesCryptoServiceProvider();
                 cryptoProvider.BlockSize = 128;
                 cryptoProvider.KeySize = 256;
@@ -588,12 +588,12 @@ namespace BelleTec
 
                 using ICryptoTransform transform = cryptoProvider.CreateDecryptor(cryptoProvider.Key, cryptoProvider.IV);
 
-                byte[] DecryptedData = Convert.FromBase64String(Document);
-                byte[] buffer = new byte[Document.Length];
+                byte[] EncryptedData = Convert.FromBase64String(EncryptedBase64);
+                byte[] buffer = new byte[EncryptedBase64.Length];
                 string DecryptedDataString;
                 int bytesRead;
 
-                using (MemoryStream ms = new MemoryStream(DecryptedData))
+                using (MemoryStream ms = new MemoryStream(EncryptedData))
                 {
                     using (CryptoStream cs = new CryptoStream(ms, transform, CryptoStreamMode.Read))
                     {
@@ -615,7 +615,7 @@ namespace BelleTec
         {
             try
             {
-                var Document = GetDecoded_PHP_interop(text);
+                var EncryptedBase64 = GetDecoded_PHP_interop(text);
                 using (var cryptoProvider = new RijndaelManaged
                 {
                     KeySize = 256,
@@ -630,12 +630,12 @@ namespace BelleTec
 
                     ICryptoTransform transform = cryptoProvider.CreateDecryptor(cryptoProvider.Key, cryptoProvider.IV);
 
-                    byte[] DecryptedData = Convert.FromBase64String(Document);
-                    byte[] buffer = new byte[Document.Length];
+                    byte[] EncryptedData = Convert.FromBase64String(EncryptedBase64);
+                    byte[] buffer = new byte[EncryptedBase64.Length];
                     string DecryptedDataString;
                     int bytesRead;
 
-                    using (MemoryStream ms = new MemoryStream(DecryptedData))
+                    using (MemoryStream ms = new MemoryStream(EncryptedData))
                     {
                         using (CryptoStream cs = new CryptoStream(ms, transform, CryptoStreamMode.Read))
                         {
