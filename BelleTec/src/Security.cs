@@ -710,19 +710,19 @@ namespace BelleTec
             return result;
         }
 
-        private string EnforceConfidentiality(string part1, string part2)
+        private string EnforceConfidentiality(string encryptedKey, string salt)
         {
             byte[] randomBytes = new byte[4];
             using (var rng = new RNGCryptoServiceProvider())
             {
                 rng.GetBytes(randomBytes);
             }
-            int split_point = part1.Length == 0 ? 0 : (int)(BitConverter.ToUInt32(randomBytes, 0) % (uint)part1.Length);
+            int split_point = encryptedKey.Length == 0 ? 0 : (int)(BitConverter.ToUInt32(randomBytes, 0) % (uint)encryptedKey.Length);
 
-            var word1 = part1.Substring(0, split_point);
-            var word2 = part1.Substring(split_point, part1.Length - split_point);
+            var head = encryptedKey.Substring(0, split_point);
+            var tail = encryptedKey.Substring(split_point, encryptedKey.Length - split_point);
 
-            return word1 + part2 + word2;
+            return head + salt + tail;
         }
 
         private bool CheckAlgoritm()
