@@ -119,39 +119,39 @@ namespace Po.Requests.Abstract
 
                 Log("f_login", request.f_login);
 
-                Security Encrypt = new Security();
+                Security encrypt_aes = new Security();
                 Log("public_key", merchant_publicKey);
                 Log("iv_auth", merchant_ivAuth);
                 Log("relay_method", merchant_relay_response_f_relay_method);
                 Log("relay_response_url", merchant_relay_response_f_relay_response_url);
 
                 ////ENCRYPT request.f_message with a generated AesKey           
-                Encrypt.Algorithm = "rijndael-128"; //Algoritmul de criptare al datelor tranzactiei este  rijndael-128
-                Encrypt.AesKey = aes_rand_key;
-                Encrypt.Iv = merchant_ivAuth;
-                Encrypt.HexEncode = true;
-                if (string.IsNullOrEmpty(Encrypt.Iv))
+                encrypt_aes.Algorithm = "rijndael-128"; //Algoritmul de criptare al datelor tranzactiei este  rijndael-128
+                encrypt_aes.AesKey = aes_rand_key;
+                encrypt_aes.Iv = merchant_ivAuth;
+                encrypt_aes.HexEncode = true;
+                if (string.IsNullOrEmpty(encrypt_aes.Iv))
                 {
                     throw new Exception("[Error] po.merchant_ivAuth is null or empty");
                 }
 
-                request.f_message = Encrypt.Encrypt(f_message.OuterXml);
+                request.f_message = encrypt_aes.Encrypt(f_message.OuterXml);
                 Log("f_message", request.f_message);
                 //// END 
 
                 //// ENCRYPT request.f_crypt_message with the merchant.PublicKey
-                Security Encrypt2 = new Security();
-                Encrypt2.Algorithm = "rsa";
-                Encrypt2.RsaPublicKey = merchant_publicKey;
-                Encrypt2.logPath = this.log_path;
+                Security encrypt_rsa = new Security();
+                encrypt_rsa.Algorithm = "rsa";
+                encrypt_rsa.RsaPublicKey = merchant_publicKey;
+                encrypt_rsa.logPath = this.log_path;
 
-                if (string.IsNullOrEmpty(Encrypt2.RsaPublicKey))
+                if (string.IsNullOrEmpty(encrypt_rsa.RsaPublicKey))
                 {
                     throw new Exception("[Error] po.merchant_publicKey is null");
                 }
 
                 Log("publicKey", merchant_publicKey);
-                request.f_crypt_message = Encrypt2.Encrypt(aes_rand_key);
+                request.f_crypt_message = encrypt_rsa.Encrypt(aes_rand_key);
                 Log("f_crypt_message", request.f_crypt_message);
 
                 //// END
