@@ -354,15 +354,15 @@ namespace Po.Requests.Abstract
             Log("f_crypt_message", f_crypt_message);
 
             //// DECRYPT RESPONSE
-            Security decrypt_openssl = new Security();
-            decrypt_openssl.Algorithm = "rsa";
-            decrypt_openssl.RsaPrivateKey = merchant_privateKey;
-            if (string.IsNullOrEmpty(decrypt_openssl.RsaPrivateKey))
+            Security decrypt_rsa = new Security();
+            decrypt_rsa.Algorithm = "rsa";
+            decrypt_rsa.RsaPrivateKey = merchant_privateKey;
+            if (string.IsNullOrEmpty(decrypt_rsa.RsaPrivateKey))
             {
                 throw new Exception("[Error] po.merchant_privateKey is null or empty");
             }
 
-            string rand_aes_key = decrypt_openssl.Decrypt(f_crypt_message);
+            string rand_aes_key = decrypt_rsa.Decrypt(f_crypt_message);
             //// END 
 
             //// DECODE RESPONSE

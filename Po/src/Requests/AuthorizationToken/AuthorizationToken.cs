@@ -140,16 +140,16 @@ namespace Po.Requests.AuthorizationToken
             Log("f_crypt_message", f_crypt_message);
 
             ////DECRYPT RESPONSE
-            BelleTec.Security decrypt_openssl = new BelleTec.Security();
-            decrypt_openssl.Algorithm = "rsa";
-            decrypt_openssl.RsaPrivateKey = merchant_privateKey;
+            BelleTec.Security decrypt_rsa = new BelleTec.Security();
+            decrypt_rsa.Algorithm = "rsa";
+            decrypt_rsa.RsaPrivateKey = merchant_privateKey;
 
-            if (string.IsNullOrEmpty(decrypt_openssl.RsaPrivateKey))
+            if (string.IsNullOrEmpty(decrypt_rsa.RsaPrivateKey))
             {
                 throw new Exception("Completati  Web.config/configuration/po/merchant/privateKey sau Po.merchant_privateKey");
             }
 
-            string rand_aes_key = decrypt_openssl.Decrypt(f_crypt_message);
+            string rand_aes_key = decrypt_rsa.Decrypt(f_crypt_message);
             //// END 
 
             //// DECODE RESPONSE
